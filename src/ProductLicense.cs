@@ -1,0 +1,28 @@
+using System;
+
+namespace SYMETRO.WP8Store
+{
+	/// <summary>
+	/// Licence for one product. Store returns one with MinValue expiry and inactive, so callers
+	/// should check IsActive first.
+	/// </summary>
+	public class ProductLicense
+	{
+	    // Fields
+	    public readonly DateTimeOffset ExpirationDate;
+	    public readonly bool IsActive;
+	    public readonly string ProductId;
+		public readonly bool IsConsumable;
+
+	    // Methods
+	    public ProductLicense(DateTimeOffset ExpirationDate, bool IsActive, string ProductId, bool isConsumable)
+	    {
+	        this.ExpirationDate = ExpirationDate;
+	        this.IsActive = IsActive;
+	        this.ProductId = ProductId;
+			// The parameter name differs only in case from the field, so no this qualifier is
+			// needed.
+			IsConsumable = isConsumable;
+	    }
+	}
+}
