@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using MockIAPLib;
 
 namespace SYMETRO.WP8Store
 {
@@ -15,37 +17,64 @@ namespace SYMETRO.WP8Store
 		// Methods
         public void StartTestMode(string ProductsXml, string Description = "A description", string FormattedPrice = "1", string Name = "Test Application")
         {
+            MockIAP.RunInMockMode(true);
+            MockIAP.SetListingInformation(1, "en-us", Description, FormattedPrice, Name);
+            MockIAP.PopulateIAPItemsFromXml(ProductsXml);
         }
 
         public void ClearTestCache()
         {
+            MockIAP.ClearCache();
 		}
 
-        public void LoadProductListingsInformation()
+        public async void LoadProductListingsInformation()
         {
-            // Replaces AppInformation with fixed values and an empty product map; neither listing
-            // event is raised, so subscribers never hear of this.
-            this.AppInformation = new ListingInformation("unknown description", "unknown price", "unknown name", new Dictionary<string, ProductListing>());
+            try
+            {
+                var Listing = await CurrentApp.LoadListingInformationAsync();
+                this.AppInformation = new ListingInformation(Listing.Description, Listing.FormattedPrice, Listing.Name, Listing.ProductListings.Values.ToDictionary(Product => Product.ProductId, Product => new ProductListing(Product.ProductId, Product.FormattedPrice, Product.Name, (ProductType)Product.ProductType, Product.ImageUri)));
+            }
+            catch (Exception Error)
+            {
+                if (this.OnLoadingProductListingFailed != null)
+                    this.OnLoadingProductListingFailed(Error);
+                return;
+            }
+            if (this.OnLoadedProductListings != null)
+                this.OnLoadedProductListings(this.AppInformation);
         }
 
-        public void PurchaseProduct(string ProductId)
+        public async void PurchaseProduct(string ProductId)
         {
+            string Receipt;
+            try
+            {
+                Receipt = await CurrentApp.RequestProductPurchaseAsync(ProductId, true);
+            }
+            catch (Exception Error)
+            {
+                if (this.OnPurchaseProductFailed != null)
+                    this.OnPurchaseProductFailed(Error);
+                return;
+            }
+            if (this.OnPurchaseProductSucceeded != null)
+                this.OnPurchaseProductSucceeded(ProductId, Receipt);
         }
 
         public void ReportProductFullfillment(string ProductId)
         {
+            CurrentApp.ReportProductFulfillment(ProductId);
 		}
 
         public string GetProductReceipt(string ProductId)
         {
-			// Always empty; callers cannot tell a missing receipt from a real one.
-			return "";
+			return CurrentApp.GetProductReceiptAsync(ProductId).Result;
         }
 
         public ProductLicense GetProductLicense(string ProductId)
         {
-			// A new object on every call, always inactive, non-consumable and expiring at
-			// DateTimeOffset.MinValue, whatever id is passed.
+			if (CurrentApp.LicenseInformation.ProductLicenses.TryGetValue(ProductId, out var License))
+				return new ProductLicense(License.ExpirationDate, License.IsActive, License.ProductId, License.IsConsumable);
 			return new ProductLicense(DateTimeOffset.MinValue, false, ProductId, false);
         }
     }
