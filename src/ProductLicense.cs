@@ -20,8 +20,6 @@ namespace SYMETRO.WP8Store
 	        this.ExpirationDate = ExpirationDate;
 	        this.IsActive = IsActive;
 	        this.ProductId = ProductId;
-			// The parameter name differs only in case from the field, so no this qualifier is
-			// needed.
 			IsConsumable = isConsumable;
 	    }
 	}

@@ -21,7 +21,6 @@ namespace SYMETRO.WP8Store
 			this.ProductId = ProductId;
             this.FormattedPrice = FormattedPrice;
             this.Name = Name;
-            // Lower-case parameter means the field can be assigned without this.
             Type = type;
             this.ImageUri = ImageUri;
         }
