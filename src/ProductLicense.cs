@@ -3,8 +3,8 @@ using System;
 namespace SYMETRO.WP8Store
 {
 	/// <summary>
-	/// Licence for one product. Store returns one with MinValue expiry and inactive, so callers
-	/// should check IsActive first.
+	/// Licence for one product. For a product not held, Store returns an inactive one with
+	/// MinValue expiry, so callers should check IsActive first.
 	/// </summary>
 	public class ProductLicense
 	{
